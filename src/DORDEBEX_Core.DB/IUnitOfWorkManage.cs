@@ -1,0 +1,9 @@
+using SqlSugar;
+
+namespace DORDEBEX_Core.DB
+{
+    public interface IUnitOfWorkManage
+    {
+        SqlSugarClient GetDbClient();
+    }
+}

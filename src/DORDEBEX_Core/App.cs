@@ -1,0 +1,10 @@
+namespace DORDEBEX_Core
+{
+    /// <summary>
+    /// Application context; the host sets User when someone signs in.
+    /// </summary>
+    public static class App
+    {
+        public static CurrentUser User { get; set; }
+    }
+}
