@@ -2,7 +2,7 @@
 # Installs and starts MariaDB, then creates database and user backend and loads db/schema.sql.
 set -e
 cd "$(dirname "$0")"
-if ! dpkg -s mariadb-server >/dev/null 2>&1; then
+if [ ! -x /usr/sbin/mariadbd ]; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y mariadb-server
 fi
