@@ -29,9 +29,9 @@ namespace SqlSugar
             var childKey = typeof(TChild).GetProperty(column);
             includes.Add(rows =>
             {
-                var children = ado.SqlQuery<TChild>($"SELECT * FROM `{typeof(TChild).Name}`");
+                var children = new SugarQueryable<TChild>(ado).ToList().ToLookup(c => childKey.GetValue(c));
                 foreach (var row in rows)
-                    list.SetValue(row, children.Where(c => Equals(childKey.GetValue(c), key.GetValue(row))).ToList());
+                    list.SetValue(row, children[key.GetValue(row)].ToList());
             });
             return this;
         }
