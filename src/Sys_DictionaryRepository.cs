@@ -128,11 +128,11 @@ namespace IxlaRo
             }
             var roles = roleNodes.Where(x => x.Id == user.RoleId).Select(s => new RoleNodes { Id = s.Id, ParentId = 0, RoleName = s.RoleName }).ToList();
             // Every node passed in becomes an allowed id, so the caller must supply only
-            // assignable roles; the stored SQL is not used.
+            // assignable roles (none gives no rows); the stored SQL is not used.
             List<int> roleIds = roleNodes.Select(x => x.Id).ToList();
             // Aliases match the columns QueryRole and Query read; only enabled roles are returned.
             return originalSql = $@"SELECT RoleId as 'key',RoleId AS id,ParentId AS parentId,RoleName as 'value' FROM Sys_Role 
-                      WHERE Enable=1  and RoleId in ({string.Join(',', roleIds)})";
+                      WHERE Enable=1  and RoleId in ({(roleIds.Count == 0 ? "NULL" : string.Join(',', roleIds))})";
         }
 
         /// <summary>

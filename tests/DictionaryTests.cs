@@ -59,6 +59,7 @@ public class DictionaryTests
         Assert.Equal("""[{"key":"1","value":"Admin"},{"key":"2","value":"Editor"}]""", Json(dics[0].Data));
         Assert.Equal("""[{"id":1,"parentId":0,"key":1,"value":"Admin"},{"id":2,"parentId":1,"key":2,"value":"Editor"}]""", Json(dics[1].Data));
         Assert.Equal("SELECT 1", Sys_DictionaryRepository.GetCustomDBSql("status", "SELECT 1", nodes));
+        Assert.Equal("[]", Json(repo.GetDictionaries(["roles"], []).Single().Data));
         App.User = new CurrentUser { IsSuperAdmin = true };
         Assert.Contains("Gone", Json(repo.GetDictionaries(["roles"], nodes).Single().Data));
     }
