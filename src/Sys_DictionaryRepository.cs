@@ -30,8 +30,8 @@ namespace IxlaRo
             {
                 
                 VueDictionaryDTO vuedic = new VueDictionaryDTO();
-                vuedic.DicNo = x.DicNo as string;
-                vuedic.Config = x.Config as string;
+                vuedic.DicNo = x.DicNo;
+                vuedic.Config = x.Config;
                 // Static items, highest OrderNo first, as key/value objects; replaced below when
                 // stored SQL runs.
                 vuedic.Data = x.DicList.OrderByDescending(o => o.OrderNo).Select(list => new { key = list.DicValue, value = list.DicName });
@@ -131,7 +131,7 @@ namespace IxlaRo
             // assignable roles (none gives no rows); the stored SQL is not used.
             List<int> roleIds = roleNodes.Select(x => x.Id).ToList();
             // Aliases match the columns QueryRole and Query read; only enabled roles are returned.
-            return originalSql = $@"SELECT RoleId as 'key',RoleId AS id,ParentId AS parentId,RoleName as 'value' FROM Sys_Role 
+            return $@"SELECT RoleId as 'key',RoleId AS id,ParentId AS parentId,RoleName as 'value' FROM Sys_Role 
                       WHERE Enable=1  and RoleId in ({(roleIds.Count == 0 ? "NULL" : string.Join(',', roleIds))})";
         }
 
@@ -146,7 +146,7 @@ namespace IxlaRo
             {
                 if (executeSql)
                 {
-                    var sql = dic.Sql as string;
+                    var sql = dic.Sql;
                     if (string.IsNullOrEmpty(sql))
                         continue;
                     dic.DicList = Query(sql);
