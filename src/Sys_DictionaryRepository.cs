@@ -189,10 +189,9 @@ namespace IxlaRo
         private List<Sys_Dictionary> GetDictionaries(List<string> dicNos)
         {
             // Only enabled dictionaries, with their item rows loaded.
-            var dcits = Db.Queryable<Sys_Dictionary>().Where(x => x.Enable == 1 && dicNos.Contains(x.DicNo))
+            return Db.Queryable<Sys_Dictionary>().Where(x => x.Enable == 1 && dicNos.Contains(x.DicNo))
                 .Includes(x => x.DicList)
                 .ToList();
-            return dcits;
         }
 
         /// <summary>
@@ -201,10 +200,9 @@ namespace IxlaRo
         /// <returns></returns>
         private List<Sys_Dictionary> GetAllDictionary()
         {
-            var dcits = Db.Queryable<Sys_Dictionary>().Includes(x => x.DicList)
+            return Db.Queryable<Sys_Dictionary>().Includes(x => x.DicList)
                 .Where(x => x.Enable == 1)
                 .ToList();
-            return dcits;
         }
 
         /// <summary>
