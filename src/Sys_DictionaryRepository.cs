@@ -141,8 +141,8 @@ namespace IxlaRo
         public IEnumerable<Sys_Dictionary> GetDictionaries(IEnumerable<string> dicNos, bool executeSql = true)
         {
             // A List argument binds to the private overload, which filters in the database.
-            var dcits=GetDictionaries(dicNos.ToList());
-            foreach (var dic in dcits)
+            var dics = GetDictionaries(dicNos.ToList());
+            foreach (var dic in dics)
             {
                 if (executeSql)
                 {
@@ -152,7 +152,7 @@ namespace IxlaRo
                     dic.DicList = Query(sql);
                 }
             }
-            return dcits;
+            return dics;
         }
 
         /// <summary>
