@@ -1,4 +1,3 @@
-using System.Linq.Expressions;
 using DORDEBEX_Core.BaseRepository;
 using DORDEBEX_Core.DB;
 using DORDEBEX_ISystemRepository;
